@@ -41,11 +41,11 @@ internal partial class Module1 {
 
     internal static unsafe double ComputeOutput(Perceptron* perceptron, NativeInteropTypes.DoubleVector* inputs) {
       // The bias is the last element of the perceptron's vector and the weights sit at indices
-      // 0..n-1, so the perceptron must hold at least one more element than inputs.
+      // 0..n-1.
       double sum = *VectorBack((NativeInteropTypes.DoubleVector*)perceptron);
-      // The loop runs over the input count, so a perceptron with fewer weights than inputs reads
-      // past its weights.
-      for (ulong i = 0ul; i < VectorSize(inputs); i++) {
+      // The loop stops at the shorter of the inputs and the weights, so inputs past the last
+      // weight are not read.
+      for (ulong i = 0ul; i < VectorSize(inputs) && i < VectorSize((NativeInteropTypes.DoubleVector*)perceptron) - 1ul; i++) {
         sum = sum + *VectorAtConst((NativeInteropTypes.DoubleVector*)perceptron, i) * *VectorAt(inputs, i);
       }
       double output = Sigmoid(perceptron, sum);

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
+using System.Globalization;
+using System.Runtime.InteropServices;
 using fm_sharp_connector;
 
 namespace CppCLRWinFormsProject
@@ -1398,6 +1400,288 @@ namespace CppCLRWinFormsProject
             {
                 printPrediction();
             }
+        }
+
+        private void openReportBtn_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog m_OpenFileDialog = new OpenFileDialog()
+            {
+                Filter = "Text report (*.txt)|*.txt|Any file (*.*)|*.*"
+            })
+            {
+                if (m_OpenFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    reportFilePath = m_OpenFileDialog.FileName;
+                    reportFileLbl.Text = reportFilePath;
+                    nextBtn.Enabled = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sensors checked in SensorSelectListBox, by index; every per-sensor view covers these.
+        /// </summary>
+        private List<int> checkedSensors()
+        {
+            return SensorSelectListBox.CheckedIndices.Cast<int>().ToList();
+        }
+
+        /// <summary>
+        /// The boxes' defaults carry a decimal comma, so a comma and a point both mark the decimals,
+        /// whatever the machine's culture.
+        /// </summary>
+        private static double readDecimalBox(TextBox box)
+        {
+            return double.Parse(box.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Parses reportFilePath again, freeing the previous report, and fills the report tab. The
+        /// sensor list is refilled, all checked, only when the sensor count changes, so the user's
+        /// checks stay; the values grid shows the checked sensors.
+        /// </summary>
+        private unsafe void analyzeReport()
+        {
+            if (report != null)
+            {
+                report_parser_free(report, true);
+                report = null;
+            }
+            report = report_parser_open(reportFilePath, reportNormalizeCheckBox.Checked);
+            if (report == null)
+            {
+                MessageBox.Show("The report could not be read: " + reportFilePath, Text);
+                return;
+            }
+
+            reportTSLbl.Text = new DateTime(1970, 1, 1).AddSeconds(report->timestamp).ToString(ReportDateFormat, CultureInfo.InvariantCulture);
+            reportNameLbl.Text = Marshal.PtrToStringAnsi(new IntPtr(report->name.data));
+            reportBaseLineValLbl.Text = report->baseline.ToString();
+            reportAbsorbValLbl.Text = report->absorb.ToString();
+            reportPauseValLbl.Text = report->pause.ToString();
+            reportDesorbValLbl.Text = report->desorb.ToString();
+            reportFlushValLbl.Text = report->flush.ToString();
+            reportWaitValLbl.Text = report->wait.ToString();
+            reportTotalProfileTimeValLbl.Text = report_total_profile_time(report) + " sec";
+            reportDataPointPerSecValLbl.Text = report_data_points_per_second(report).ToString();
+            reportTotalPointsCountValLbl.Text = (report_sample_count(report) * (ulong)report->sensorCount).ToString();
+            reportSensorCountValLbl.Text = report->sensorCount.ToString();
+
+            if (SensorSelectListBox.Items.Count != report->sensorCount)
+            {
+                SensorSelectListBox.Items.Clear();
+                for (int i = 0; i < report->sensorCount; i++)
+                {
+                    SensorSelectListBox.Items.Add("Sensor " + (i + 1), true);
+                }
+            }
+            List<int> sensors = checkedSensors();
+            SensorValueDT = new DataTable("sensor-values");
+            foreach (int i in sensors)
+            {
+                SensorValueDT.Columns.Add("Sensor " + (i + 1), typeof(double));
+            }
+            for (ulong j = 0ul; j < report_sample_count(report); j++)
+            {
+                DataRow row = SensorValueDT.NewRow();
+                for (int i = 0; i < sensors.Count; i++)
+                {
+                    row[i] = *VectorAt(&report->sensors[sensors[i]], j);
+                }
+                SensorValueDT.Rows.Add(row);
+            }
+            reportSensorValGridView.DataSource = SensorValueDT;
+            SaveParsedTableBtn.Enabled = true;
+            reportNormalizeCheckBox.Enabled = true;
+        }
+
+        /// <summary>
+        /// Adds the results columns to table where it lacks them, then one row of figures for each
+        /// listed sensor of report. The batch window fills its table through this too.
+        /// </summary>
+        internal static unsafe void fillResultsTable(DataTable table, measurements_t* report, IEnumerable<int> sensors, double threshold, int stableCount)
+        {
+            string[] columns = { "Sensor", "Minimum", "Maximum", "Trapezoidal area", "Time to stabilize", "Ratio of standard deviations", "Maximum gradient", "Minimum gradient", "Smoothness", "Curve length", "Skewness", "Surface area to volume ratio" };
+            foreach (string column in columns)
+            {
+                if (!table.Columns.Contains(column))
+                {
+                    table.Columns.Add(column, column == "Sensor" ? typeof(string) : typeof(double));
+                }
+            }
+            double dt = 1d / report_data_points_per_second(report);
+            // The baseline phase's samples are the first BaseLine / total profile time of them.
+            ulong baselineCount = (ulong)(report_sample_count(report) * (double)report->baseline / report_total_profile_time(report));
+            foreach (int i in sensors)
+            {
+                NativeInteropTypes.DoubleVector* x = &report->sensors[i];
+                double max, min, maxGradient, minGradient, smoothness;
+                GetAmplitudes(x, &max, &min);
+                calculateGradients(x, dt, &maxGradient, &minGradient, &smoothness);
+                DataRow row = table.NewRow();
+                row["Sensor"] = "Sensor " + (i + 1);
+                row["Minimum"] = min;
+                row["Maximum"] = max;
+                row["Trapezoidal area"] = calculateTrapezoidalArea(x, dt);
+                row["Time to stabilize"] = timeToStabilize(x, threshold, stableCount);
+                row["Ratio of standard deviations"] = calculateRatioOfStandardDeviations(x, baselineCount);
+                row["Maximum gradient"] = maxGradient;
+                row["Minimum gradient"] = minGradient;
+                row["Smoothness"] = smoothness;
+                row["Curve length"] = calculateCurveLength(x, dt);
+                row["Skewness"] = calculateSkewness(x);
+                row["Surface area to volume ratio"] = surfaceAreaToVolumeRatio(x, dt);
+                table.Rows.Add(row);
+            }
+        }
+
+        /// <summary>
+        /// Runs only on the parameters tab with a report: the results table is rebuilt from the
+        /// checked sensors with the threshold and stable count the boxes hold.
+        /// </summary>
+        private unsafe void calculateResultsStep()
+        {
+            if (tabControl1.SelectedIndex == (int)ApplStep.EnterCalcParamsStep && report != null)
+            {
+                SensorReportDT = new DataTable("report-values");
+                fillResultsTable(SensorReportDT, report, checkedSensors(), readDecimalBox(reportTimeToStabilizeThresholdBox), int.Parse(reportTimeToStabilizeStableCntBox.Text));
+                reporResultTbl.DataSource = SensorReportDT;
+                SaveResultTblBtn.Enabled = true;
+                tabControl1.SelectedTab = resultsTab;
+            }
+        }
+
+        /// <summary>
+        /// Runs only on the training tab. When either list holds files, a new network replaces the
+        /// old one, trained on those reports (P 1, N 0); when both are empty the network in hand,
+        /// perhaps opened from a dataset, stays. Then the report tab is selected.
+        /// </summary>
+        private unsafe void NNTrainStep()
+        {
+            if (tabControl1.SelectedIndex == (int)ApplStep.NNTrainStep)
+            {
+                int fileCount = NNTrainPositiveFileList.Items.Count + NNTrainNegativeFileList.Items.Count;
+                if (fileCount > 0)
+                {
+                    measurements_t*[] reports = new measurements_t*[fileCount];
+                    int sensorCount = 0;
+                    ulong sampleCount = 0ul;
+                    for (int i = 0; i < fileCount; i++)
+                    {
+                        object file = i < NNTrainPositiveFileList.Items.Count ? NNTrainPositiveFileList.Items[i] : NNTrainNegativeFileList.Items[i - NNTrainPositiveFileList.Items.Count];
+                        reports[i] = report_parser_open(file.ToString(), reportNormalizeCheckBox.Checked);
+                        if (reports[i] != null)
+                        {
+                            sensorCount = Math.Max(sensorCount, reports[i]->sensorCount);
+                            sampleCount = Math.Max(sampleCount, report_sample_count(reports[i]));
+                        }
+                    }
+                    if (NN != null)
+                    {
+                        NeuralNetworkFree(NN);
+                    }
+                    NN = NeuralNetworkCreate(sensorCount, sampleCount);
+
+                    int epochs = (int)NNTrainEpochsCountBox.Value;
+                    double rate = readDecimalBox(NNTrainLearningRateBox);
+                    NNTrainProgressBar.Maximum = epochs;
+                    NNTrainProgressBar.Value = 0;
+                    NNTrainProgressBar.Visible = true;
+                    for (int epoch = 0; epoch < epochs; epoch++)
+                    {
+                        for (int i = 0; i < fileCount; i++)
+                        {
+                            if (reports[i] != null)
+                            {
+                                NeuralNetworkTrain(NN, reports[i], i < NNTrainPositiveFileList.Items.Count ? 1d : 0d, rate);
+                            }
+                        }
+                        NNTrainProgressBar.Value = epoch + 1;
+                        NNTrainProgressBar.Update();
+                    }
+                    NNTrainProgressBar.Visible = false;
+
+                    for (int i = 0; i < fileCount; i++)
+                    {
+                        if (reports[i] != null)
+                        {
+                            report_parser_free(reports[i], true);
+                        }
+                    }
+                    NNTrainSaveDatasetBtn.Enabled = true;
+                }
+                tabControl1.SelectedTab = checkReportTab;
+            }
+        }
+
+        private unsafe void NNTrainSaveDatasetBtn_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            using (SaveFileDialog SaveFileDlg = new SaveFileDialog()
+            {
+                Filter = "NN dataset (*.txt)|*.txt"
+            })
+            {
+                if (SaveFileDlg.ShowDialog() == DialogResult.OK)
+                {
+                    NeuralNetworkWrite(NN, SaveFileDlg.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The opened network replaces the one in hand; a file that holds no network keeps it.
+        /// </summary>
+        private unsafe void NNTrainOpenDatasetBtn_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            using (OpenFileDialog m_OpenFileDialog = new OpenFileDialog()
+            {
+                Filter = "NN dataset (*.txt)|*.txt"
+            })
+            {
+                if (m_OpenFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    NeuralNetwork* network = NeuralNetworkRead(m_OpenFileDialog.FileName);
+                    if (network == null)
+                    {
+                        MessageBox.Show("The dataset could not be read: " + m_OpenFileDialog.FileName, Text);
+                        return;
+                    }
+                    if (NN != null)
+                    {
+                        NeuralNetworkFree(NN);
+                    }
+                    NN = network;
+                    NNTrainSaveDatasetBtn.Enabled = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each checked sensor that the network has a perceptron for votes P when its output reaches
+        /// the threshold, else N; the report passes when the P votes outnumber the N votes.
+        /// </summary>
+        private unsafe void printPrediction()
+        {
+            double threshold = readDecimalBox(NNReportThresholdBox);
+            int pScore = 0;
+            int nScore = 0;
+            foreach (int i in checkedSensors())
+            {
+                if (i < NN->sensorCount)
+                {
+                    if (ComputeOutput(&NN->perceptrons[i], &report->sensors[i]) >= threshold)
+                    {
+                        pScore++;
+                    }
+                    else
+                    {
+                        nScore++;
+                    }
+                }
+            }
+            NNResultPScoreLbl.Text = "P-Score: " + pScore;
+            NNResultNScoreLbl.Text = "N-Score: " + nScore;
+            NNResultTotalScoreLbl.Text = pScore > nScore ? "PASS" : "FAIL";
         }
     }
 }
