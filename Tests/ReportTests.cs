@@ -59,13 +59,15 @@ public unsafe class ReportTests
     [Fact]
     public void NormalizeRescalesEverySensorFromZeroToOne()
     {
-        string path = TestFiles.Report(TestFiles.Folder(), "r.txt", 4, 2, (t, s) => s == 0 ? 10 + 2 * t : 5 - t);
+        string path = TestFiles.Report(TestFiles.Folder(), "r.txt", 4, 3, (t, s) => s == 0 ? 10 + 2 * t : s == 1 ? 5 - t : 7);
         MainFrm form = OpenReport(path);
         TestFiles.Get<CheckBox>(form, "reportNormalizeCheckBox").Checked = true;
 
         DataTable shown = (DataTable)TestFiles.Get<DataGridView>(form, "reportSensorValGridView").DataSource;
         Assert.Equal(new[] { 0d, 1d / 3, 2d / 3, 1d }, shown.Rows.Cast<DataRow>().Select(r => (double)r[0]));
         Assert.Equal(new[] { 1d, 2d / 3, 1d / 3, 0d }, shown.Rows.Cast<DataRow>().Select(r => (double)r[1]));
+        // A sensor that never changes becomes 0, not NaN.
+        Assert.Equal(new[] { 0d, 0d, 0d, 0d }, shown.Rows.Cast<DataRow>().Select(r => (double)r[2]));
     }
 
     [Theory]

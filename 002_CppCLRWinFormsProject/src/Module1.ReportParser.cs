@@ -113,7 +113,8 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Parses the report file at file, rescaling every sensor to 0..1 when normalize is true.
+    /// Parses the report file at file, rescaling every sensor to 0..1 when normalize is true; a
+    /// sensor whose values are all equal becomes 0, so no NaN reaches the network's training.
     /// </summary>
     internal static unsafe measurements_t* report_parser_open(string file, bool normalize) {
       NativeInteropTypes.NativeString path = new NativeInteropTypes.NativeString();
@@ -125,7 +126,7 @@ internal partial class Module1 {
         double min = 0d;
         GetAmplitudes(&report->sensors[i], &max, &min);
         for (ulong j = 0ul; j < VectorSize(&report->sensors[i]); j++) {
-          *VectorAt(&report->sensors[i], j) = (*VectorAt(&report->sensors[i], j) - min) / (max - min);
+          *VectorAt(&report->sensors[i], j) = (*VectorAt(&report->sensors[i], j) - min) / (max > min ? max - min : 1d);
         }
       }
       return report;
