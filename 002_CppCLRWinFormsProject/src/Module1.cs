@@ -7,36 +7,34 @@ internal partial class Module1 {
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sqrt", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double sqrt(double p0);
+    internal static extern double sqrt(double x);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strlen", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ulong strlen(sbyte* p0);
+    internal static extern unsafe ulong strlen(sbyte* str);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "exp", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double exp(double p0);
+    internal static extern double exp(double x);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fabs", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double fabs(double p0);
+    internal static extern double fabs(double x);
 
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "pow", SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double pow(double p0, double p1);
+    internal static extern double pow(double x, double y);
 
     [STAThread]
     internal static int main() {
-      int result = 0;
       System.Windows.Forms.Application.EnableVisualStyles();
       System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
       System.Windows.Forms.Application.Run(new CppCLRWinFormsProject.MainFrm());
-      result = 0;
-      return result;
+      return 0;
     }
 
     internal static unsafe double ComputeOutput(Perceptron* perceptron, NativeInteropTypes.DoubleVector* inputs) {
@@ -54,8 +52,7 @@ internal partial class Module1 {
 
     internal static unsafe double Sigmoid(Perceptron* perceptron, double x) {
       // Logistic function, with output in (0, 1). The perceptron argument is not read.
-      double result = 1d / (1d + exp(-x));
-      return result;
+      return 1d / (1d + exp(-x));
     }
 
     internal static unsafe void WriteAnsiString(string s, NativeInteropTypes.NativeString* os) {
@@ -64,28 +61,23 @@ internal partial class Module1 {
       // The ANSI buffer is freed right after this call, so the assignment must copy the characters
       // rather than keep the pointer.
       AssignCString(os, chars);
-      IntPtr toFree = new IntPtr((void*)chars);
-      Marshal.FreeHGlobal(toFree);
+      Marshal.FreeHGlobal(ansi);
     }
 
     internal static unsafe NativeInteropTypes.NativeString* AssignCString(NativeInteropTypes.NativeString* str, sbyte* ptr) {
-      NativeInteropTypes.NativeString* result = AssignChars(str, ptr);
-      return result;
+      return AssignChars(str, ptr);
     }
 
     internal static unsafe NativeInteropTypes.NativeString* AssignChars(NativeInteropTypes.NativeString* str, sbyte* ptr) {
-      NativeInteropTypes.NativeString* result = AssignChars(str, ptr, ConvertSize(CStringLength(ptr)));
-      return result;
+      return AssignChars(str, ptr, ConvertSize(CStringLength(ptr)));
     }
 
     internal static ulong ConvertSize(ulong length) {
-      ulong result = length;
-      return result;
+      return length;
     }
 
     internal static unsafe ulong CStringLength(sbyte* first) {
-      ulong result = strlen(first);
-      return result;
+      return strlen(first);
     }
 
     internal static unsafe void GetAmplitudes(NativeInteropTypes.DoubleVector* arr, double* maxAmplitude, double* minAmplitude) {
@@ -110,9 +102,8 @@ internal partial class Module1 {
       return deviation;
     }
 
-    internal static double Power(double left, int right) {
-      double result = pow(left, right);
-      return result;
+    internal static double Power(double value, int exponent) {
+      return pow(value, exponent);
     }
 
     internal static unsafe double surfaceAreaToVolumeRatio(NativeInteropTypes.DoubleVector* x, double dt) {

@@ -108,7 +108,7 @@ namespace CppCLRWinFormsProject
         {
             // The flag is set only after all construction succeeds, so if InitializeComponent or
             // the table setup throws, the finally block disposes the partly built form.
-            bool disposing = false;
+            bool constructed = false;
 
             try
             {
@@ -118,11 +118,11 @@ namespace CppCLRWinFormsProject
                 SensorValueDT = new DataTable("sensor-values");
                 SensorReportDT = new DataTable("report-values");
 
-                disposing = true;
+                constructed = true;
             }
             finally
             {
-                if (!disposing) base.Dispose(true);
+                if (!constructed) base.Dispose(true);
             }
         }
 
@@ -676,7 +676,7 @@ namespace CppCLRWinFormsProject
             this.SaveParsedTableBtn.TabIndex = 27;
             this.SaveParsedTableBtn.Text = "Save table";
             this.SaveParsedTableBtn.UseVisualStyleBackColor = true;
-            this.SaveParsedTableBtn.Click += new System.EventHandler(this.SaveTableBtn_Click);
+            this.SaveParsedTableBtn.Click += new System.EventHandler(this.SaveParsedTableBtn_Click);
             // 
             // reportSensorValGridView
             // 
@@ -1154,7 +1154,7 @@ namespace CppCLRWinFormsProject
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.Text = "Farm monitor PASS/FAIL user interface";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainFrm_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainFrm_Load);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel2.ResumeLayout(false);
             this.tabControl1.ResumeLayout(false);
@@ -1213,7 +1213,7 @@ namespace CppCLRWinFormsProject
             Application.Exit();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainFrm_Load(object sender, EventArgs e)
         {
             textBox1.Text = "This 'Farm monitor PASS/FAIL application' has been created due to lack of real hardware, and should provide 'proof-of-concept' and test real C / C++ code which will be moved after to the real device.\r\n\r\nWith application could be analyzed a report file from the device(like: 'Test-report-2806241141.txt').In the first step, the application will be trying to open and parse it and do next calculations per sensor : \r\n\r\n* Finding minimum and maximum values in sensors values \r\n* Calculating 'Enclosed trapezoidal area' \r\n* Calculating 'Time to stabilize' \r\n* Calculating 'Ratio of standard deviations' \r\n* Calculating 'Maximum and minimum gradients'\r\n* Calculating 'Smoothness'\r\n* Calculating 'Curve length'\r\n* Calculating 'Skewness of curve'\r\n* Calculating 'Surface area to volume ratio (about revolution)'\r\n\r\nThe next values will be compared with some relative values, which are next gives an answer, was tested measurement pass or fail\r\n";
         }
@@ -1240,13 +1240,13 @@ namespace CppCLRWinFormsProject
                 if (SaveFileDlg.ShowDialog() == DialogResult.OK)
                 {
                     // This saves the calculation results table, not the parsed sensor values table
-                    // that SaveTableBtn_Click writes.
+                    // that SaveParsedTableBtn_Click writes.
                     ExcelWrapper.SaveDataTable(SensorReportDT, SaveFileDlg.FileName, "Table");
                 }
             }
         }
 
-        private void SaveTableBtn_Click(object sender, EventArgs e)
+        private void SaveParsedTableBtn_Click(object sender, EventArgs e)
         {
             using (SaveFileDialog SaveFileDlg = new SaveFileDialog()
             {
